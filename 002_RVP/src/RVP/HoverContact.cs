@@ -1,0 +1,21 @@
+using UnityEngine;
+
+namespace RVP
+{
+	/// <summary>
+	/// Plain contact record; the empty constructor leaves every field at its default value.
+	/// </summary>
+	public class HoverContact
+	{
+		public bool grounded;
+		public Collider col;
+		public Vector3 point;
+		public Vector3 normal;
+		public Vector3 relativeVelocity;
+		public float distance;
+
+		public HoverContact ()
+		{
+		}
+	}
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+using System.Runtime.CompilerServices;
+using System;
+using UnityEngine.Events;
+
+namespace RVP
+{
+	[Serializable]
+	public class WheelCheckGroup
+	{				// This class handles procesing the ground check for all the wheels
+		public Wheel[] wheels;		// A list of (wheel-centric) Wheel instances
+		public HoverWheel[] hoverWheels;		// A list of (hover wheel-centric) Wheel instances
+		
+		public WheelCheckGroup()
+		{}
+		
+		/// <summary>
+		/// Sets getContact on every wheel of both kinds. Both arrays must be assigned, though
+		/// either may be empty.
+		/// </summary>
+		public void Activate()
+		{
+			foreach(Wheel Wheel in wheels)
+			{
+				Wheel.getContact = true;
+			}
+			foreach(HoverWheel HoverWheel in hoverWheels)
+			{
+				HoverWheel.getContact = true;
+			}
+		}
+		
+		/// <summary>
+		/// Clears the same flag on every wheel, mirroring Activate.
+		/// </summary>
+		public void Deactivate()
+		{
+			foreach(Wheel Wheel in wheels)
+			{
+				Wheel.getContact = false;
+			}
+			foreach(HoverWheel HoverWheel in hoverWheels)
+			{
+				HoverWheel.getContact = false;
+			}
+		}
+	}
+}
