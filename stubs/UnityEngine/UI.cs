@@ -1,0 +1,51 @@
+// Stand-in for Unity's UI package (not Unity): widgets that keep their values; a Button runs its
+// onClick when tapped while active in the hierarchy and interactable.
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public class Text : Behaviour
+    {
+        public string text = "";
+        public Color color = Color.black;
+    }
+
+    public class Image : Behaviour
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+        public float fillAmount = 1;
+    }
+
+    public class Button : Behaviour
+    {
+        public bool interactable = true;
+        public UnityEvent onClick = new UnityEvent();
+
+        /// <summary>For the host: a tap on the button.</summary>
+        public bool Tap()
+        {
+            if (!interactable || !gameObject.activeInHierarchy)
+                return false;
+            onClick.Invoke();
+            return true;
+        }
+    }
+
+    public class Slider : Behaviour
+    {
+        public float value;
+    }
+
+    public class CanvasGroup : Component
+    {
+        public float alpha = 1;
+    }
+}
+
+namespace UnityEngine
+{
+    public class Canvas : Behaviour
+    {
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>Starts a scene of the example's build list from a fresh engine, as the start does.</summary>
+    static class Play
+    {
+        public static Player Start(int scene, Action prefs = null)
+        {
+            Scenes.Register();
+            Host.Reset();
+            prefs?.Invoke();
+            Host.LoadScene(scene);
+            return new Player();
+        }
+
+        /// <summary>What the actions print.</summary>
+        public static string Output(this Player player, params string[] actions)
+        {
+            TextWriter old = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                foreach (string action in actions)
+                    player.Do(action);
+            }
+            finally
+            {
+                Console.SetOut(old);
+            }
+            return output.ToString();
+        }
+
+        public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+    }
+}
