@@ -1,6 +1,7 @@
 // Helpers that lay out a scene's objects in code, as a scene file would hold them, with blank
 // placeholder art.
 using System.Collections.Generic;
+using RVP;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -55,6 +56,28 @@ namespace Example
             GameObject go = Obj("Ads", tag: "admob", active: active);
             go.AddComponent<adshandler>();
             return go;
+        }
+
+        /// <summary>The achievement rows "0", "1" and "2" under their manager; the pause panel's rows have no buttons.</summary>
+        public static void AchievementRows(AchievementManager manager, bool pausePanel)
+        {
+            manager.pausePanel = pausePanel;
+            for (int i = 0; i < 3; i++)
+            {
+                int slot = i;
+                GameObject rowObject = Obj(i.ToString(), manager.gameObject);
+                AchievementData row = rowObject.AddComponent<AchievementData>();
+                row.pausePanel = pausePanel;
+                row.Title = Text("Title", rowObject);
+                row.Reward = Text("Reward", rowObject);
+                row.completeImage = Image("Complete", rowObject);
+                row.collectImg = Image("Collect Image", rowObject);
+                if (pausePanel)
+                    continue;
+                row.collectBtn = Button("collectbtn_", rowObject, row.collectbtn_);
+                row.skipBtn = Button("SkipObject " + i, rowObject, () => manager.SkipObject(slot));
+                row.skipBtn.onClick.AddListener(() => manager.SkipPopUP(true));
+            }
         }
 
         /// <summary>A blank placeholder sprite, one per name.</summary>

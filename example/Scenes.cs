@@ -16,8 +16,34 @@ namespace Example
             foreach (string clip in new[] { "click4", "RingSound", "clock_ticking" })
                 Resources.Add(clip, new AudioClip());
             Resources.Add("HDRStudioCubeMap", new Cubemap());
+            Resources.Add("loading screen canvas", LoadingScreenCanvas());
             Host.AddScene("Splash", SplashScene.Build);
             Host.AddScene("Main Menu", MainMenuScene.Build);
+            Host.AddScene("Level Selection", LevelSelection);
+            Host.AddScene("Time Level", () => Build.MainCamera());
+            Host.AddScene("Free Roam", () => Build.MainCamera());
+            foreach (string level in new[] { "Rings", "Time Attack", "Speed Trap", "Destruction", "Mirrored", "Pursuit" })
+                Host.AddScene(level, () => Build.MainCamera());
+        }
+
+        static GameObject LoadingScreenCanvas()
+        {
+            GameObject canvas = Build.Obj("loading screen canvas");
+            LoadingScreen loading = canvas.AddComponent<LoadingScreen>();
+            loading.loading = Build.Obj("Loading", canvas);
+            loading.slider = Build.Image("Slider", loading.loading);
+            return canvas;
+        }
+
+        /// <summary>Scene 2: a button per level, each loading it through the loading screen.</summary>
+        static void LevelSelection()
+        {
+            Build.MainCamera();
+            GameObject canvas = Object.Instantiate((GameObject)Resources.Load("loading screen canvas"));
+            canvas.name = "Level Selection";
+            LoadingScreen loading = canvas.GetComponent<LoadingScreen>();
+            foreach (int index in new[] { 3, 5, 6, 7, 8, 9, 10 })
+                Build.Button("LoadLevel " + index, canvas, () => loading.LoadLevel(index));
         }
     }
 }

@@ -20,6 +20,16 @@ namespace Game.Tests
             return new Player();
         }
 
+        /// <summary>The main menu after its first frame.</summary>
+        public static Player Menu(Action prefs = null)
+        {
+            Player player = Start(1, prefs);
+            player.Do("");
+            return player;
+        }
+
+        public static bool Active(string name) => GameObject.Find(name) != null;
+
         /// <summary>What the actions print.</summary>
         public static string Output(this Player player, params string[] actions)
         {
