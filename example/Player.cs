@@ -56,7 +56,10 @@ namespace Example
             return null;
         }
 
-        /// <summary>Taps the active button of that name; says so when there is none, or it can't be tapped.</summary>
+        /// <summary>
+        /// Taps the active button of that name, the finger down for the frame that follows; says so
+        /// when there is none, or it can't be tapped.
+        /// </summary>
         void Click(string name)
         {
             GameObject go = FindActive(g => g.name == name && g.GetComponent<Button>() != null);
@@ -64,6 +67,7 @@ namespace Example
                 Console.WriteLine("no button " + name);
             else if (!go.GetComponent<Button>().Tap())
                 Console.WriteLine("button " + name + " is off");
+            Input.Drag(0, 0);
         }
 
         /// <summary>Drives the car straight to the point, facing the way it goes, one fixed step a frame.</summary>

@@ -76,6 +76,8 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects)
                 go.destroyed = !go.prefab;
+            foreach (Component c in components)
+                c.destroyed = !c.go.prefab;
             objects.RemoveAll(go => !go.prefab);
             components.RemoveAll(c => !c.go.prefab);
             destroyQueue.Clear();
@@ -475,7 +477,8 @@ namespace UnityEngine
             switch (value)
             {
                 case null:
-                    return null;
+                case string _:
+                    return value;
                 case Object o:
                     return map.TryGetValue(o, out Object mapped) ? mapped : o;
                 case Array array:

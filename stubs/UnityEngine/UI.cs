@@ -22,12 +22,19 @@ namespace UnityEngine.UI
         public bool interactable = true;
         public UnityEvent onClick = new UnityEvent();
 
-        /// <summary>For the host: a tap on the button.</summary>
+        /// <summary>For the host: a tap on the button. Like Unity, an exception in a handler is logged.</summary>
         public bool Tap()
         {
             if (!interactable || !gameObject.activeInHierarchy)
                 return false;
-            onClick.Invoke();
+            try
+            {
+                onClick.Invoke();
+            }
+            catch (System.Exception e)
+            {
+                Debug.LogError(e.GetType().Name + ": " + e.Message + " in " + name);
+            }
             return true;
         }
     }
