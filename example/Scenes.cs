@@ -22,8 +22,12 @@ namespace Example
             Host.AddScene("Level Selection", LevelSelection);
             Host.AddScene("Time Level", () => Build.MainCamera());
             Host.AddScene("Free Roam", () => Build.MainCamera());
-            foreach (string level in new[] { "Rings", "Time Attack", "Speed Trap", "Destruction", "Mirrored", "Pursuit" })
-                Host.AddScene(level, () => Build.MainCamera());
+            foreach (string mode in new[] { "Rings", "Time Attack", "Speed Trap", "Destruction", "Mirrored" })
+                Host.AddScene(mode, RingLevel.Builder(mode));
+            Host.AddScene("Pursuit", () => Build.MainCamera());
+            Host.AddScene("Rings 2", RingLevel.Builder("Rings"));
+            Host.AddScene("Time Attack 2", RingLevel.Builder("Time Attack"));
+            Host.AddScene("Rings 3", RingLevel.Builder("Rings"));
         }
 
         static GameObject LoadingScreenCanvas()
@@ -42,7 +46,7 @@ namespace Example
             GameObject canvas = Object.Instantiate((GameObject)Resources.Load("loading screen canvas"));
             canvas.name = "Level Selection";
             LoadingScreen loading = canvas.GetComponent<LoadingScreen>();
-            foreach (int index in new[] { 3, 5, 6, 7, 8, 9, 10 })
+            foreach (int index in new[] { 3, 5, 6, 7, 8, 9, 10, 11, 12, 13 })
                 Build.Button("LoadLevel " + index, canvas, () => loading.LoadLevel(index));
         }
     }

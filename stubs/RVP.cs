@@ -52,8 +52,9 @@ namespace RVP
     }
 
     /// <summary>
-    /// Passes the MobileInput setter's values to this car's VehicleParent each frame. The setter is
-    /// the game's own class, which this assembly can't name, so it is found by its type's name.
+    /// Passes the MobileInput setter's values to this car's VehicleParent each frame; steering only
+    /// with the accelerometer, as the steering buttons set the car's steering themselves. The setter
+    /// is the game's own class, which this assembly can't name, so it is found by its type's name.
     /// </summary>
     public class MobileInputGet : MonoBehaviour
     {
@@ -73,7 +74,8 @@ namespace RVP
                 return;
             vp.SetAccel(setter.accel);
             vp.SetBrake(setter.brake);
-            vp.SetSteer(setter.steer);
+            if (useAccelerometer)
+                vp.SetSteer(setter.steer);
             vp.SetEbrake(setter.ebrake);
             vp.SetBoost(setter.boost);
         }

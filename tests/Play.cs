@@ -28,6 +28,21 @@ namespace Game.Tests
             return player;
         }
 
+        /// <summary>A level after its first frame, played in career mode by a returning player.</summary>
+        public static Player Level(int scene, Action prefs = null)
+        {
+            Player player = Start(scene, () =>
+            {
+                PlayerPrefs.SetInt("IsFirstRun", 1);
+                PlayerPrefs.SetString("Mode", "Career");
+                prefs?.Invoke();
+            });
+            player.Do("");
+            return player;
+        }
+
+        public static GameObject Car => GameObject.FindWithTag("Car");
+
         public static bool Active(string name) => GameObject.Find(name) != null;
 
         /// <summary>What the actions print.</summary>

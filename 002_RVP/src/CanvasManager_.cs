@@ -192,7 +192,7 @@ public class CanvasManager_ : MonoBehaviour {
 
 		car_.transform.position = levelmanager_.ringPosition [levelmanager_.collectedRings];
 
-		if (levelmanager_.collectedRings != levelmanager_.ringPosition.Length) {
+		if (levelmanager_.collectedRings != levelmanager_.ringPosition.Length - 1) {
 			Debug.Log("Collected Ring Value equal");
 			// Heading is taken from the ring before to the ring after the target ring; with 3
 			// rings collected it aims from ring 2 to ring 4.

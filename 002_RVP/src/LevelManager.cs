@@ -92,6 +92,7 @@ public class LevelManager : MonoBehaviour
         ringsobject = new GameObject[ringPosition.Length];
         collectedRings = 0;                                     // initial value of the collected rings at level start
 
+        addComponent();                                         // destruction rings get their parts before they are copied
         CreateRings();                                          // creates the rings in the world area
 
         ring.transform.LookAt(ringPosition[1]);                 // see the direction in the level
@@ -108,6 +109,8 @@ public class LevelManager : MonoBehaviour
         // Timer UI is set here rather than in Awake so the CanvasManager_ instance is already
         // assigned when it is read.
         TimerSet();
+        DestrunctionSet();
+        SpeedTrapSet();
         StartCoroutine(initialize_());
     }
 

@@ -143,7 +143,6 @@ namespace UnityEngine
             frame++;
             float dt = Time.fixedDeltaTime * Time.timeScale;
             Time.time += dt;
-            RunStarts();
             if (Time.timeScale > 0)
             {
                 Time.deltaTime = Time.fixedDeltaTime;
@@ -154,7 +153,6 @@ namespace UnityEngine
                 }
             }
             Time.deltaTime = dt;
-            RunStarts();
             Broadcast("Update");
             ResumeRoutines();
             RunTimers();
@@ -195,23 +193,22 @@ namespace UnityEngine
         /// <summary>Calls OnDrawGizmos on the scene's live components, as the editor's scene view does.</summary>
         public static void DrawGizmos() => Broadcast("OnDrawGizmos");
 
-        static void RunStarts()
+        static void RunStart(Component c)
         {
-            foreach (Component c in components.ToList())
+            if (c.live && !c.started && !c.destroyed)
             {
-                if (c.live && !c.started && !c.destroyed)
-                {
-                    c.started = true;
-                    if (Call(c, "Start") is IEnumerator routine)
-                        StartCoroutine((MonoBehaviour)c, routine);
-                }
+                c.started = true;
+                if (Call(c, "Start") is IEnumerator routine)
+                    StartCoroutine((MonoBehaviour)c, routine);
             }
         }
 
+        /// <summary>Sends a message to every live component, Start first where it hasn't run yet.</summary>
         static void Broadcast(string message)
         {
             foreach (Component c in components.ToList())
             {
+                RunStart(c);
                 if (c.live && !c.destroyed && c.go.activeInHierarchy)
                     Call(c, message);
             }
@@ -316,7 +313,7 @@ namespace UnityEngine
             if (m == null)
                 return null;
             ParameterInfo[] ps = m.GetParameters();
-            object[] args = ps.Length == 0 ? null : new[] { hasArg ? Convert.ChangeType(arg, ps[0].ParameterType) : null };
+            object[] args = ps.Length == 0 ? null : new[] { !hasArg || ps[0].ParameterType.IsInstanceOfType(arg) ? arg : Convert.ChangeType(arg, ps[0].ParameterType) };
             try
             {
                 return m.Invoke(c, args);

@@ -131,6 +131,8 @@ namespace RVP
 		{
 			showad ();
 			car.GetComponent<VehicleDebug> ().RepairCar ();
+			// Feeds the "CarRepaired" achievements, as PausePanel.Restart counts restarts.
+			PlayerPrefs.SetFloat("CarRepaired", PlayerPrefs.GetFloat("CarRepaired", 0) + 1);
 			CasheAds ();
 		}
 		public void Resetpos() 
