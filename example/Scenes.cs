@@ -17,14 +17,15 @@ namespace Example
                 Resources.Add(clip, new AudioClip());
             Resources.Add("HDRStudioCubeMap", new Cubemap());
             Resources.Add("loading screen canvas", LoadingScreenCanvas());
+            FreeRoamScene.AddPrefabs();
             Host.AddScene("Splash", SplashScene.Build);
             Host.AddScene("Main Menu", MainMenuScene.Build);
             Host.AddScene("Level Selection", LevelSelection);
-            Host.AddScene("Time Level", () => Build.MainCamera());
-            Host.AddScene("Free Roam", () => Build.MainCamera());
+            Host.AddScene("Time Level", TimeAndPursuit.TimeLevel);
+            Host.AddScene("Free Roam", FreeRoamScene.Build);
             foreach (string mode in new[] { "Rings", "Time Attack", "Speed Trap", "Destruction", "Mirrored" })
                 Host.AddScene(mode, RingLevel.Builder(mode));
-            Host.AddScene("Pursuit", () => Build.MainCamera());
+            Host.AddScene("Pursuit", TimeAndPursuit.Pursuit);
             Host.AddScene("Rings 2", RingLevel.Builder("Rings"));
             Host.AddScene("Time Attack 2", RingLevel.Builder("Time Attack"));
             Host.AddScene("Rings 3", RingLevel.Builder("Rings"));

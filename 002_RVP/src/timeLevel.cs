@@ -27,8 +27,8 @@ public class timeLevel : MonoBehaviour
     public Vector3 playerPosition;
     public Vector3 playerRotation;
 
-    // Start is called before the first frame update
-    void Start()
+    // Runs in Awake, so the spawn point is set before VehicleMenu spawns the car in its Start.
+    void Awake()
     {
         if (GetComponent<AudioSource>() == null)
         {
