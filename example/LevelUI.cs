@@ -31,7 +31,7 @@ namespace Example
         {
             GameObject camera = B.MainCamera();
             camera.AddComponent<BasicCameraInput>();
-            camera.AddComponent<SmoothFollow>();
+            SmoothFollow follow = camera.AddComponent<SmoothFollow>();
             B.Obj("Directional Light").AddComponent<Light>();
             B.Obj("Arrow", tag: "Arrow");
 
@@ -81,6 +81,7 @@ namespace Example
             B.Button("RepairCar", hud.HUD_, input.RepairCar);
             B.Obj("Slider", hud.HUD_).AddComponent<Slider>();
             B.Button("CamSlider", hud.HUD_, input.CamSlider);
+            B.Button("AddCameraYOffset 180", hud.HUD_, () => follow.AddCameraYOffset(180));
 
             // The popups.
             hud.completePopup = B.Obj("LevelComplete PopUp", canvas, active: false);

@@ -144,6 +144,7 @@ namespace Example
             B.Button("GameObject_Off Watch Video Cash", videoCash, () => cars.GameObject_Off(videoCash));
             VideoAdButton(B.Button("VideoAds_OnClick", videoGem, cars.VideoAds_OnClick), false);
             B.Button("GameObject_Off Watch Video Gem", videoGem, () => cars.GameObject_Off(videoGem));
+            B.Button("GameObject_On Watch Video Gem", selection, () => cars.GameObject_On(videoGem));
 
             // Upgrades: the manager lives on an active object so that its instance is set at start.
             UpgradeManager upgrades = B.Obj("Upgrade Manager").AddComponent<UpgradeManager>();
