@@ -70,7 +70,7 @@ namespace Example
                 row.pausePanel = pausePanel;
                 row.Title = Text("Title", rowObject);
                 row.Reward = Text("Reward", rowObject);
-                row.completeImage = Image("Complete", rowObject);
+                row.completeImage = Image("Complete", rowObject, false);
                 row.collectImg = Image("Collect Image", rowObject);
                 if (pausePanel)
                     continue;

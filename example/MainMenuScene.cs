@@ -8,8 +8,11 @@ using B = Example.Build;
 
 namespace Example
 {
-    static class MainMenuScene
+    public static class MainMenuScene
     {
+        /// <summary>The display cars' upgrade data, assets that keep their state for the whole run.</summary>
+        public static readonly CarUpgradeData[] upgradeData = new CarUpgradeData[3];
+
         public static void Build()
         {
             GameObject camera = B.MainCamera();
@@ -29,8 +32,8 @@ namespace Example
             BackButtonInput back = menuObject.AddComponent<BackButtonInput>();
             FacebookShare share = menuObject.AddComponent<FacebookShare>();
             GameObject buttons = B.Obj("Menu Buttons", menuObject);
-            menu.coinsText = B.Text("Coins", buttons);
-            menu.gemText = B.Text("Gems", buttons);
+            menu.coinsText = B.Text("Coins", menuObject);
+            menu.gemText = B.Text("Gems", menuObject);
 
             GameObject settingsObject = B.Obj("Setting Panel", active: false);
             GameObject quit = B.Obj("Quit Panel", active: false);
@@ -62,7 +65,6 @@ namespace Example
             B.Button("FaceBook", buttons, menu.FaceBook).onClick.AddListener(share.facebook_share);
             B.Button("share_Image", buttons, share.share_Image);
             B.Button("FacebookLike", buttons, share.FacebookLike);
-            VideoAdButton(B.Button("ShowVideoAds", buttons, menu.ShowVideoAds), true);
             B.Button("Applicationquit_", quit, menu.Applicationquit_);
             B.Button("QuitpanelOFF", quit, menu.QuitpanelOFF);
             B.Button("GameObject_Off Rate Panel", rate, () => cars.GameObject_Off(rate));
@@ -96,6 +98,7 @@ namespace Example
             B.Text("Skip Price", manager.skipPopUP, "3");
             B.Button("SkipPopUP False", manager.skipPopUP, () => manager.SkipPopUP(false));
             B.Button("skipButton", manager.skipPopUP, manager.skipButton);
+            VideoAdButton(B.Button("ShowVideoAds", manager.skipPopUP, menu.ShowVideoAds), true);
             manager.gemPopUP = B.Obj("Gem PopUp", achievements, active: false);
             B.Button("GempPopUPBtn_", manager.gemPopUP, manager.GempPopUPBtn_);
             B.AchievementRows(manager, false);
@@ -187,18 +190,23 @@ namespace Example
         static CarSelection.Vehicle DisplayCar(GameObject stand, int index, string type, int price, int gem, float speed, float grip, float weight, float turbo, bool specular)
         {
             GameObject car = B.Obj("Car " + index, stand, active: false);
-            CarUpgradeData data = ScriptableObject.CreateInstance<CarUpgradeData>();
-            data.name = "Car " + index + " Upgrades";
-            data.bodyColors = new[] { Color.white, Color.white };
-            data.bodyMaterial = new Material { name = "Body " + index };
-            data.isSpecular = specular;
-            data.frontBumpers = new CarUpgradeData.CustomizablePart[2];
-            for (int i = 0; i < 2; i++)
+            CarUpgradeData data = upgradeData[index];
+            if (data == null)
             {
-                data.frontBumpers[i].customPart = Host.MarkPrefab(B.Obj("Front Bumper " + i));
-                data.frontBumpers[i].position = new Vector3(0, 0.3f, 2 + i * 0.2f);
-                data.frontBumpers[i].rotation = Quaternion.identity;
+                upgradeData[index] = data = ScriptableObject.CreateInstance<CarUpgradeData>();
+                data.name = "Car " + index + " Upgrades";
+                data.bodyColors = new[] { Color.white, Color.white };
+                data.bodyMaterial = new Material { name = "Body " + index };
+                data.isSpecular = specular;
+                data.frontBumpers = new CarUpgradeData.CustomizablePart[2];
+                for (int i = 0; i < 2; i++)
+                {
+                    data.frontBumpers[i].customPart = Host.MarkPrefab(B.Obj("Front Bumper " + i));
+                    data.frontBumpers[i].position = new Vector3(0, 0.3f, 2 + i * 0.2f);
+                    data.frontBumpers[i].rotation = Quaternion.identity;
+                }
             }
+            car.AddComponent<MeshRenderer>().sharedMaterial = data.bodyMaterial;
             car.AddComponent<UpgradeLoader>().upgradeData = data;
             SetUpgradeData parts = car.AddComponent<SetUpgradeData>();
             parts.upgradeData = data;

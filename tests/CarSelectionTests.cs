@@ -55,6 +55,7 @@ namespace Game.Tests
             player.Do("click BuyButtonPressed");
             Assert.True(PlayerPrefs.GetInt("Coins") == 4000 && PlayerPrefs.GetInt("Car1") == 1 && PlayerPrefs.GetInt("CarSelected") == 1);
             Assert.Equal(1, PlayerPrefs.GetFloat("VehiclePurchase"));
+            Assert.True(Cars.upgradeButton.interactable && Cars.unLockedBG.activeSelf);
             Assert.Equal("4000", Get<MainMenu>("Main Menu").coinsText.text);
 
             player.Do("click SelectCarButton 1");
@@ -94,6 +95,9 @@ namespace Game.Tests
             Assert.True(Vector3.Distance(camera.position, GameObject.Find("Main Menu View").transform.position) < 0.5f);
 
             player.Do("click Play");
+            player.Do("click SelectCarButton 1");
+            Assert.True(Cars.vehicleModel[1].vehicle.activeSelf && Cars.pricetext.text == "5000");
+            player.Do("click SelectCarButton -1");
             player.Do("click selectbtn");
             Assert.True(Active("Mode Panel") && !Active("Car Selection"));
         }
@@ -122,10 +126,13 @@ namespace Game.Tests
             player.Do("click ResetColor");
             Assert.True(data.bodyMaterial.GetColor("_Color") == Color.white && data.bodyColors[1] == Color.white);
 
+            player.Do("wait 3");
             player.Do("click SelectFrontBumper 1");
+            player.Do("click SelectFrontBumper 0");
             Transform bumpers = GameObject.Find("Front Bumpers").transform;
-            Assert.Equal("Front Bumper 1(Clone)", bumpers.GetChild(0).name);
-            Assert.Equal(1, data.currentUpgradeLoader.frontBumpersIndex);
+            Assert.True(bumpers.childCount == 1 && bumpers.GetChild(0).name == "Front Bumper 0(Clone)");
+            Assert.Equal(0, Vector3.Distance(data.frontBumpers[0].position, bumpers.GetChild(0).localPosition), 3);
+            Assert.Equal(0, data.currentUpgradeLoader.frontBumpersIndex);
 
             player.Do("click ToggleUpgradeMenu False");
             player.Do("click SelectCarButton 1");
@@ -133,6 +140,11 @@ namespace Game.Tests
             player.Do("click ToggleUpgradeMenu True");
             player.Do("click CurrentColor Red");
             Assert.Equal(Color.red, Cars.vehicleModel[2].vehicle.GetComponent<UpgradeLoader>().upgradeData.bodyMaterial.GetColor("_SpecColor"));
+
+            // The upgrade data are assets: the colour stays on the car when the menu loads again.
+            Host.LoadScene(1);
+            player.Do("");
+            Assert.Equal(Color.red, Cars.vehicleModel[2].vehicle.GetComponent<MeshRenderer>().sharedMaterial.GetColor("_SpecColor"));
         }
 
         [Fact]

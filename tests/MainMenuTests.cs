@@ -159,7 +159,7 @@ namespace Game.Tests
             var row = Get<AchievementData>("0");
             Assert.Equal("Share Game To Get 2000 Coins ", row.Title.text);
             Assert.Equal("2000 $", row.Reward.text);
-            Assert.True(row.collectBtn.gameObject.activeSelf);
+            Assert.True(row.collectBtn.gameObject.activeSelf && !row.completeImage.gameObject.activeSelf);
             player.Do("click collectbtn_");
             player.Do("click collectbtn_");
             Assert.Equal(2000, PlayerPrefs.GetInt("Coins"));
@@ -172,6 +172,20 @@ namespace Game.Tests
             Get<AchievementManager>("Achievement Manager").skipButton();
             Assert.Equal(2, PlayerPrefs.GetInt("Gems"));
             Assert.Equal(0, PlayerPrefs.GetInt("Achievement1"));
+
+            // A video reward on the car selection screen shows there, and makes the skip tappable.
+            player.Do("click SkipPopUP False");
+            player.Do("click achieveBackbtn_");
+            player.Do("click Play");
+            player.Do("click GameObject_On Watch Video Gem");
+            player.Do("click VideoAds_OnClick");
+            Text gems = Get<MainMenu>("Main Menu").gemText;
+            Assert.True(gems.gameObject.activeInHierarchy && gems.text == "3");
+            player.Do("click backbtn");
+            player.Do("click achievementbtn_");
+            player.Do("click SkipObject 1");
+            player.Do("click skipButton");
+            Assert.True(PlayerPrefs.GetInt("Gems") == 0 && PlayerPrefs.GetInt("Achievement1") == 1 && gems.text == "0");
         }
 
         [Fact]
@@ -188,6 +202,7 @@ namespace Game.Tests
                 player.Do("click collectbtn_");
             Assert.Equal(1, PlayerPrefs.GetInt("TierNo"));
             Assert.Equal(6, PlayerPrefs.GetInt("Gems"));
+            Assert.Equal("6", Get<MainMenu>("Main Menu").gemText.text);
             Assert.True(Active("Gem PopUp"));
             Assert.Equal("Rate The Game To Get 3000 Coins ", Get<AchievementData>("0").Title.text);
             player.Do("click GempPopUPBtn_");
@@ -237,13 +252,17 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void VideoAdButtonFollowsTheLoadedAd()
+        public void SkipByVideoCollectsTheChosenRowWhileAnAdIsLoaded()
         {
             var player = Menu();
+            player.Do("click achievementbtn_");
+            player.Do("click SkipObject 2");
             var button = Get<Button>("ShowVideoAds");
             Assert.True(button.interactable);
             Assert.Equal(1, button.GetComponent<CanvasGroup>().alpha);
-            player.Do("click ShowVideoAds");
+            Assert.Contains("Ad shown: video", player.Output("click ShowVideoAds"));
+            Assert.True(PlayerPrefs.GetInt("Achievement2") == 1 && PlayerPrefs.GetInt("Coins") == 2000);
+            Assert.Equal("2000", Get<MainMenu>("Main Menu").coinsText.text);
             player.Do("wait 1");
             Assert.False(button.interactable);
             Assert.Equal(0.5f, button.GetComponent<CanvasGroup>().alpha);
@@ -251,6 +270,8 @@ namespace Game.Tests
             Start(1);
             Object.DestroyImmediate(GameObject.Find("Ads"));
             player.Do("");
+            player.Do("click achievementbtn_");
+            player.Do("click SkipObject 2");
             Assert.False(Get<Button>("ShowVideoAds").interactable);
         }
     }

@@ -15,6 +15,7 @@ namespace Game.Tests
         {
             Scenes.Register();
             Host.Reset();
+            Array.Clear(MainMenuScene.upgradeData);
             prefs?.Invoke();
             Host.LoadScene(scene);
             return new Player();

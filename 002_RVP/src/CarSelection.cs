@@ -231,6 +231,8 @@ public class CarSelection : MonoBehaviour
             lockScreen.gameObject.SetActive(false);
             selectbutton.gameObject.SetActive(true);
             buy_Btn.gameObject.SetActive(false);
+            unLockedBG.SetActive(true);
+            upgradeButton.interactable = true;
         }
         else
         {
@@ -278,7 +280,8 @@ public class CarSelection : MonoBehaviour
     {
         _audio.Play();
         // Restores the last owned selection before leaving the menu.
-        CarStatus(selectedCar);
+        count = selectedCar;
+        CarStatus(count);
         carselectm.gameObject.SetActive(false);
         mainmenu.transform.GetChild(0).gameObject.SetActive(true);
         CamPosition("MainMenu");

@@ -253,6 +253,8 @@ public class MainMenu : MonoBehaviour
         if (ads != null)
         {
             ads.SendMessage("ShowVideoAdsAchievement");
+            // The row chosen by SkipObject collects its reward on the next frame.
+            GameObject.Find(achiementManager_.objectName_.ToString()).GetComponent<AchievementData>().achievementComplete = true;
         }
     }
 

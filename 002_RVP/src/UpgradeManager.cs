@@ -59,8 +59,16 @@ public class UpgradeManager : MonoBehaviour {
         // index must lie within frontBumpers.
         upgradeData.currentUpgradeLoader.frontBumpersIndex = index;
         Debug.Log("Front Bumper Index " + upgradeData.currentUpgradeLoader.frontBumpersIndex);
-        Instantiate(upgradeData.frontBumpers[upgradeData.currentUpgradeLoader.frontBumpersIndex].customPart, upgradeData.frontBumpers[upgradeData.currentUpgradeLoader.frontBumpersIndex].position, 
-            upgradeData.frontBumpers[upgradeData.currentUpgradeLoader.frontBumpersIndex].rotation, FindObjectOfType<SetUpgradeData>().frontBumpersparent.transform);
+        // The chosen bumper replaces the fitted one, at its recorded pose under the parent.
+        Transform parent = FindObjectOfType<SetUpgradeData>().frontBumpersparent.transform;
+        for (int i = 0; i < parent.childCount; i++)
+        {
+            Destroy(parent.GetChild(i).gameObject);
+        }
+        GameObject bumper = Instantiate(upgradeData.frontBumpers[upgradeData.currentUpgradeLoader.frontBumpersIndex].customPart, upgradeData.frontBumpers[upgradeData.currentUpgradeLoader.frontBumpersIndex].position, 
+            upgradeData.frontBumpers[upgradeData.currentUpgradeLoader.frontBumpersIndex].rotation, parent);
+        bumper.transform.localPosition = upgradeData.frontBumpers[upgradeData.currentUpgradeLoader.frontBumpersIndex].position;
+        bumper.transform.localRotation = upgradeData.frontBumpers[upgradeData.currentUpgradeLoader.frontBumpersIndex].rotation;
     }
 
     public void SetColor()

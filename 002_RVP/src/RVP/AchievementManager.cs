@@ -63,6 +63,7 @@ namespace RVP
             {
                 coinsText.text = PlayerPrefs.GetInt("Coins", 0).ToString();
                 gemText.text = PlayerPrefs.GetInt("Gems", 0).ToString();
+                GameObject.Find("Main Menu").GetComponent<MainMenu>().UpdateCoins();//Updating the MainMenu Coins
             }
         }
         public void SkipObject(int a)
@@ -140,11 +141,11 @@ namespace RVP
             AudioSource.PlayClipAtPoint(click, Camera.main.transform.position);
             skipPopUP.gameObject.SetActive(On);
 
-            // Child index 3 of the popup must be the confirm button; it is disabled when fewer
-            // than 3 gems remain.
-            if (On && PlayerPrefs.GetInt("Gems", 0) < 3)//Disabling the complete tick if insufficient balance...
+            // Child index 3 of the popup must be the confirm button; it is tappable only while at
+            // least 3 gems remain.
+            if (On)//Disabling the complete tick if insufficient balance...
             {
-                skipPopUP.transform.GetChild(3).gameObject.GetComponent<Button>().interactable = false;
+                skipPopUP.transform.GetChild(3).gameObject.GetComponent<Button>().interactable = PlayerPrefs.GetInt("Gems", 0) >= 3;
             }
 
         }
