@@ -109,12 +109,17 @@ namespace Example
                 Box("Box " + i, new Vector3(60 + i % 3 * 2, 0.5f, 60 + i / 3 * 2), boxes);
             boxes.AddComponent<RandomLevel>();
 
-            // Force zones: one pushes while the car stays in it, one only names the entry.
+            // Force zones: one pushes while the car stays in it, one as the car is lifted into it
+            // (its floor is above the road), one as the car is lifted out of it (its top is just
+            // above the road).
             AddForce push = Box("Force Zone", new Vector3(0, 0, -40), trigger: true, size: 10).AddComponent<AddForce>();
             push.forceAmout = 100;
-            AddForce enter = Box("Enter Zone", new Vector3(0, 0, -80), trigger: true, size: 10).AddComponent<AddForce>();
+            AddForce enter = Box("Enter Zone", new Vector3(0, 6, -80), trigger: true, size: 10).AddComponent<AddForce>();
             enter.forceType_ = AddForce.ForceType.onEnter;
             enter.forceAmout = 100;
+            AddForce exit = Box("Exit Zone", new Vector3(0, -4.8f, -120), trigger: true, size: 10).AddComponent<AddForce>();
+            exit.forceType_ = AddForce.ForceType.OnExit;
+            exit.forceAmout = 100;
 
             // A gift box.
             RandomboxCollect gift = Box("Gift Box", new Vector3(30, 0, 0), B.Obj("Gift Spot"), trigger: true, size: 2).AddComponent<RandomboxCollect>();

@@ -51,11 +51,11 @@ namespace Example
             hud.resetPos_Btn = B.Button("Resetpos", hud.HUD_, input.Resetpos);
             hud.pauseButton = B.Button("Pause", hud.HUD_, input.Pause);
             GameObject skip = B.Obj("Skip Panel", hud.HUD_, active: false);
-            B.Button("SkipPopUp", hud.HUD_, hud.SkipPopUp).onClick.AddListener(() => hud.GameObject_On(skip));
+            B.Button("SkipPopUp", hud.skipbtn.gameObject, hud.SkipPopUp).onClick.AddListener(() => hud.GameObject_On(skip));
             hud.skipBtn_Gem = B.Button("skipCheckPoint_Gem", skip, hud.skipCheckPoint_Gem);
             hud.skipBtn_Gem.onClick.AddListener(() => hud.GameObject_Off(skip));
             B.Button("GameObject_Off Skip Panel", skip, () => hud.GameObject_Off(skip));
-            hud.levelTimer = B.Obj("Level Timer", hud.HUD_);
+            hud.levelTimer = B.Obj("Level Timer", hud.HUD_, active: false);
             hud.timerText = B.Text("Timer", hud.levelTimer);
             hud.stuntScore = B.Obj("Stunt Score", hud.HUD_);
             hud.cashObject = B.Obj("Cash", hud.HUD_);
@@ -79,8 +79,7 @@ namespace Example
             B.Button("SetControl Tilt", hud.HUD_, () => input.SetControl("Tilt"));
             B.Button("SetControl Button", hud.HUD_, () => input.SetControl("Button"));
             B.Button("RepairCar", hud.HUD_, input.RepairCar);
-            B.Obj("Slider", hud.HUD_).AddComponent<Slider>();
-            B.Button("CamSlider", hud.HUD_, input.CamSlider);
+            B.Obj("Slider", hud.HUD_).AddComponent<Slider>().onValueChanged.AddListener(value => input.CamSlider());
             B.Button("AddCameraYOffset 180", hud.HUD_, () => follow.AddCameraYOffset(180));
 
             // The popups.

@@ -1,5 +1,5 @@
 // The player's actions, as the start reads them: click NAME, key KEYCODE, drag DX DY,
-// drive X Y Z [SPEED], wait SECONDS, show [NAME]. Each is followed by one frame.
+// drive X Y Z [SPEED], wait SECONDS, show [NAME], slide NAME VALUE. Each is followed by one frame.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -14,7 +14,7 @@ namespace Example
         {
             string[] words = line.Trim().Split(' ', 2);
             string rest = words.Length > 1 ? words[1].Trim() : "";
-            float[] numbers = words[0] == "click" || words[0] == "key" || words[0] == "show" ? null
+            float[] numbers = words[0] == "click" || words[0] == "key" || words[0] == "show" || words[0] == "slide" ? null
                 : rest.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
             switch (words[0])
             {
@@ -24,6 +24,7 @@ namespace Example
                 case "drive": Drive(new Vector3(numbers[0], numbers[1], numbers[2]), numbers.Length > 3 ? numbers[3] : 20); break;
                 case "wait": Wait(numbers[0]); break;
                 case "show": Show(rest); break;
+                case "slide": Slide(rest.Substring(0, rest.LastIndexOf(' ')), float.Parse(rest.Substring(rest.LastIndexOf(' ') + 1), CultureInfo.InvariantCulture)); break;
                 case "": break;
                 default: Console.WriteLine("unknown action: " + line); break;
             }
@@ -68,6 +69,16 @@ namespace Example
             else if (!go.GetComponent<Button>().Tap())
                 Console.WriteLine("button " + name + " is off");
             Input.Drag(0, 0);
+        }
+
+        /// <summary>Sets the value of the active slider of that name.</summary>
+        void Slide(string name, float value)
+        {
+            GameObject go = FindActive(g => g.name == name && g.GetComponent<Slider>() != null);
+            if (go == null)
+                Console.WriteLine("no slider " + name);
+            else
+                go.GetComponent<Slider>().value = value;
         }
 
         /// <summary>Drives the car straight to the point, facing the way it goes, one fixed step a frame.</summary>

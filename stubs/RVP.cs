@@ -85,7 +85,11 @@ namespace RVP
     {
         [System.NonSerialized] public float swing;
 
-        public void CameraControl(float value) => swing = value;
+        public void CameraControl(float value)
+        {
+            swing = value;
+            Debug.Log("Camera swing " + value);
+        }
     }
 
     public class GlobalControl : MonoBehaviour

@@ -89,7 +89,6 @@ namespace Game.Tests
             Assert.Equal(1, Get<PoolPrefabHandler>("Area Road").crackerCollisionCount_);
             Rigidbody brick = wall.GetComponent<BrickBreak>().breakableRB[0];
             Assert.False(brick.isKinematic || brick.GetComponent<BoxCollider>().isTrigger);
-            Assert.True(wall.GetComponentsInChildren<BrickBreak>().Length < 5);
             Assert.True(road.items_loaded[0].GetComponent<Rigidbody>().isKinematic);
             player.Do("drive 0 0 130");
             Assert.False(road.items_loaded[0].GetComponent<Rigidbody>().isKinematic);
@@ -103,6 +102,9 @@ namespace Game.Tests
             Assert.Same(wall, road.items_loaded[2]);
             Assert.True(brick.isKinematic && brick.GetComponent<BoxCollider>().isTrigger);
             Assert.Equal(brickPose, brick.transform.localPosition);
+            player.Do("drive 0 0 112");
+            Assert.Equal(1, Get<PoolPrefabHandler>("Area Road").crackerCollisionCount_);
+            Assert.False(brick.isKinematic);
         }
 
         [Fact]
@@ -144,22 +146,30 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ForceZonePushesOnlyACarStayingInAnOnStayZone()
+        public void ForceZonesPushACarThatStaysEntersOrLeaves()
         {
             var player = FreeRoam();
-            player.Do("drive 0 0 -80");
-            Assert.Equal(0, Car.GetComponent<Rigidbody>().velocity.y);
             player.Do("drive 0 0 -40");
             var barrel = Object.Instantiate((GameObject)Resources.Load("Barrel"), new Vector3(3, 0, -40), Quaternion.identity);
             player.Do("wait 0.1");
             Assert.True(Car.GetComponent<Rigidbody>().velocity.y > 0);
             Assert.Equal(Vector3.zero, barrel.GetComponent<Rigidbody>().velocity);
+
+            // Resetpos lifts the car into the onEnter zone, then out of the OnExit zone.
+            foreach (string zone in new[] { "-80", "-120" })
+            {
+                player.Do("drive 0 0 " + zone);
+                player.Do("click Resetpos");
+                player.Do("wait 0.1");
+                Assert.True(Car.GetComponent<Rigidbody>().velocity.y > 0, zone);
+            }
         }
 
         [Fact]
-        public void GiftBoxSpinsAndPaysOnce()
+        public void GiftBoxSpinsAndPaysOnceIntoAHudWithNoSkipOrTimer()
         {
             var player = FreeRoam();
+            Assert.False(Active("SkipPopUp") || Active("Level Timer"));
             Transform box = GameObject.Find("Gift Box").transform;
             player.Do("wait 1");
             Assert.Equal(90 * Time.time, box.eulerAngles.z, 0);

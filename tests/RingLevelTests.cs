@@ -192,9 +192,13 @@ namespace Game.Tests
             player.Do("click Resetpos");
             AssertNear(Vector3.up, Car.transform.up);
             AssertNear(new Vector3(0, 1, 0), Car.transform.position);
-            Get<Slider>("Slider").value = 0.4f;
-            player.Do("click CamSlider");
+            Assert.Contains("Camera swing 0.4", player.Output("slide Slider 0.4"));
             Assert.Equal(0.4f, Get<BasicCameraInput>("Main Camera").swing);
+
+            // A saved Tilt mode steers the car from the start.
+            player = Level(5, () => PlayerPrefs.SetString("GameMode", "Tilt"));
+            player.Do("click SetSteerWheel 1");
+            Assert.True(!Active("LR_Control 1") && Car.GetComponent<VehicleParent>().steerInput == 1);
         }
 
         [Fact]

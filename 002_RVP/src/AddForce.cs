@@ -8,7 +8,8 @@ public class AddForce : MonoBehaviour
     public enum ForceType { onStay, onEnter, OnExit }
     public ForceType forceType_;
     /// <summary>
-    /// Force applied along the zone's up axis each physics step while a car stays inside.
+    /// Force applied along the zone's up axis: each physics step while a car stays inside, or once
+    /// as it enters or leaves, as forceType_ picks.
     /// </summary>
     public float forceAmout;
     void OnTriggerEnter(Collider other)
@@ -18,6 +19,7 @@ public class AddForce : MonoBehaviour
             return;
         if (forceType_ != ForceType.onEnter)
             return;
+        other.transform.root.gameObject.GetComponent<Rigidbody>().AddForce(transform.up * forceAmout);
     }
     void OnTriggerStay(Collider other)
     {
@@ -34,6 +36,7 @@ public class AddForce : MonoBehaviour
             return;
         if (forceType_ != ForceType.OnExit)
             return;
+        other.transform.root.gameObject.GetComponent<Rigidbody>().AddForce(transform.up * forceAmout);
     }
     void OnCollisionEnter(Collision collision)
     {
@@ -41,6 +44,7 @@ public class AddForce : MonoBehaviour
             return;
         if (forceType_ != ForceType.onEnter)
             return;
+        collision.transform.root.gameObject.GetComponent<Rigidbody>().AddForce(transform.up * forceAmout);
     }
     void OnCollisionStay(Collision collision)
     {
@@ -48,6 +52,7 @@ public class AddForce : MonoBehaviour
             return;
         if (forceType_ != ForceType.onStay)
             return;
+        collision.transform.root.gameObject.GetComponent<Rigidbody>().AddForce(transform.up * forceAmout);
     }
     void OnCollisionExit(Collision collision)
     {
@@ -55,5 +60,6 @@ public class AddForce : MonoBehaviour
             return;
         if (forceType_ != ForceType.OnExit)
             return;
+        collision.transform.root.gameObject.GetComponent<Rigidbody>().AddForce(transform.up * forceAmout);
     }
 }

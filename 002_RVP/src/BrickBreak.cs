@@ -145,9 +145,6 @@ public class BrickBreak : MonoBehaviour
         if(col_.transform.root.tag == "Car")
         {
             BB_.DisableIsKinematic();
-            // This removes only this script, not the brick, so the piece remains as a physics
-            // object with no trigger logic.
-            Destroy(this);
         }
     }
 

@@ -41,7 +41,21 @@ namespace UnityEngine.UI
 
     public class Slider : Behaviour
     {
-        public float value;
+        float value_;
+        public UnityEvent<float> onValueChanged = new UnityEvent<float>();
+
+        /// <summary>A new value is passed to onValueChanged.</summary>
+        public float value
+        {
+            get => value_;
+            set
+            {
+                if (value_ == value)
+                    return;
+                value_ = value;
+                onValueChanged.Invoke(value);
+            }
+        }
     }
 
     public class CanvasGroup : Component

@@ -61,6 +61,8 @@ namespace RVP
 		{
 			yield return new WaitForEndOfFrame();
 			car = GameObject.FindGameObjectWithTag("Car");
+			// Hands the saved steering mode to the car, as PausePanelControl does.
+			car.GetComponent<MobileInputGet> ().useAccelerometer = _Accelerometer;
 		}
 		public void CamSlider()
 		{//for slider for cam rotation value
