@@ -88,8 +88,10 @@ namespace Game.Tests
             Obj("Ground", position: new Vector3(0, -0.5f, 0)).AddComponent<BoxCollider>().size = new Vector3(100, 1, 100);
             ObjectsPosRayCast drop = Obj("Drop").AddComponent<ObjectsPosRayCast>();
             Obj("Tree", drop.gameObject, new Vector3(3, 10, 4));
+            Obj("Cloud", drop.gameObject, new Vector3(300, 10, 4));
             drop.HitRaycast_();
             Assert.Equal(new Vector3(3, 0, 4), drop.transform.GetChild(0).position);
+            Assert.Equal(new Vector3(300, 10, 4), drop.transform.GetChild(1).position);
 
             drop.ChangeScale();
             Assert.Equal(500, drop.transform.localScale.y);
@@ -99,7 +101,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SetUpgradeDataStoresThePartsPosesButTheLast()
+        public void SetUpgradeDataStoresEveryPartsPose()
         {
             Host.Reset();
             GameObject car = Obj("Car");
@@ -111,19 +113,18 @@ namespace Game.Tests
             set.rightPanelsparent = Obj("Right", car);
             set.frontBumpersparent = Obj("Front", car, new Vector3(0, 0, 2));
             set.rearBumpersparent = Obj("Rear", car);
-            foreach (GameObject parent in new[] { set.leftPanelsparent, set.rightPanelsparent, set.frontBumpersparent, set.rearBumpersparent })
+            foreach (GameObject parent in new[] { set.leftPanelsparent, set.rightPanelsparent, set.frontBumpersparent })
             {
                 Obj("Part A", parent).transform.localPosition = new Vector3(1, 0, 0);
                 Obj("Part B", parent).transform.localEulerAngles = new Vector3(0, 90, 0);
-                Obj("Spare", parent);
             }
             set.GeTUpgradeData();
             Assert.Same(data, set.upgradeData);
             set.SetUpgradesPartsPosition();
             Assert.Equal(2, data.frontBumpers.Length);
             Assert.Equal(new Vector3(1, 0, 0), data.frontBumpers[0].position);
-            Assert.Equal(90, data.rearBumbers[1].rotation.eulerAngles.y, 3);
-            Assert.True(data.leftBumpers.Length == 2 && data.rightBumpers.Length == 2);
+            Assert.Equal(90, data.rightBumpers[1].rotation.eulerAngles.y, 3);
+            Assert.True(data.leftBumpers.Length == 2 && data.rearBumbers.Length == 0);
         }
 
         [Fact]

@@ -219,6 +219,16 @@ namespace Game.Tests
             player.Do("click skipButton");
             Assert.True(PlayerPrefs.GetInt("TierNo") == 1 && PlayerPrefs.GetInt("Gems") == 0 && PlayerPrefs.GetInt("Skip") == 0);
             Assert.False(Active("Gem PopUp"));
+
+            // The last tier, once done, stays done without paying again.
+            player = Menu(() =>
+            {
+                PlayerPrefs.SetInt("TierNo", 10);
+                for (int i = 0; i < 3; i++)
+                    PlayerPrefs.SetInt("Achievement" + i, 1);
+            });
+            player.Do("click achievementbtn_");
+            Assert.True(PlayerPrefs.GetInt("TierNo") == 10 && PlayerPrefs.GetInt("Gems") == 0);
         }
 
         [Fact]

@@ -74,6 +74,13 @@ namespace Game.Tests
             Assert.Empty(road.items_loaded);
             Assert.False(barrel.activeSelf || barrel.GetComponent<Rigidbody>().isKinematic);
             Assert.Equal(0, GameObject.Find("Area Road").transform.childCount);
+
+            // Switched off in range, the area frees what it holds all the same.
+            player.Do("drive 0 0 60");
+            player.Do("wait 0.3");
+            road.gameObject.SetActive(false);
+            player.Do("wait 0.3");
+            Assert.True(road.items_loaded.Count == 0 && road.transform.childCount == 0);
         }
 
         [Fact]

@@ -102,6 +102,9 @@ namespace Game.Tests
             player.Do("drive 0 0 50");
             player.Do("wait 30");
             Assert.True(Active("Lose PopUp"));
+            player = Level(7);
+            player.Do("wait 30.1");
+            Assert.True(Active("Lose PopUp"));
         }
 
         [Fact]
@@ -149,6 +152,12 @@ namespace Game.Tests
             AssertNear(new Vector3(40, 0, 120), Car.transform.position);
             Assert.Equal(0, PlayerPrefs.GetInt("Gems"));
             Assert.False(Active("SkipBtn"));
+
+            Level(5, () => PlayerPrefs.SetInt("Gems", 1));
+            Rings.collectedRings = 0;
+            Get<CanvasManager_>("Canvas").skipCheckPoint_Gem();
+            AssertNear(new Vector3(0, 0, 1), Car.transform.forward);
+            Assert.Equal(0, PlayerPrefs.GetInt("Gems"));
         }
 
         [Fact]

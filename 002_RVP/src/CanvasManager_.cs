@@ -195,8 +195,8 @@ public class CanvasManager_ : MonoBehaviour {
 		if (levelmanager_.collectedRings != levelmanager_.ringPosition.Length - 1) {
 			Debug.Log("Collected Ring Value equal");
 			// Heading is taken from the ring before to the ring after the target ring; with 3
-			// rings collected it aims from ring 2 to ring 4.
-			Vector3 relativePos = levelmanager_.ringPosition[(levelmanager_.collectedRings+1)] - levelmanager_.ringPosition[(levelmanager_.collectedRings-1)];
+			// rings collected it aims from ring 2 to ring 4, and with none from ring 0 to ring 1.
+			Vector3 relativePos = levelmanager_.ringPosition[(levelmanager_.collectedRings+1)] - levelmanager_.ringPosition[Mathf.Max(levelmanager_.collectedRings-1, 0)];
 			car_.transform.rotation = Quaternion.LookRotation(relativePos, RVP.GlobalControl.worldUpDir);
 		} else {
 			Debug.Log("Collected Ring Value Not equal");

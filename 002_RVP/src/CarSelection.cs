@@ -130,14 +130,14 @@ public class CarSelection : MonoBehaviour
             Rightbtn.interactable = true;
         }
 
-        if (vehicleModel[count].type == "Coin")
+        if (vehicleModel[carIndex].type == "Coin")
         {
-            pricetext.text = string.Empty + vehicleModel[count].vehiclePrice;
+            pricetext.text = string.Empty + vehicleModel[carIndex].vehiclePrice;
             cash.sprite = coinImage;
         }
         else
         {
-            pricetext.text = string.Empty + vehicleModel[count].gem;
+            pricetext.text = string.Empty + vehicleModel[carIndex].gem;
             cash.sprite = gemImage;
         }
 
@@ -308,6 +308,9 @@ public class CarSelection : MonoBehaviour
         // any string.
         startAnim = true;
         smooth = 0;
+        // A move begun before this one is called off, so its timer cannot end this one early.
+        CancelInvoke("JustForUpload");
+        StopAllCoroutines();
         switch (pos)
         {
             case "CarSelection":

@@ -83,7 +83,19 @@ public class CreateInstance : MonoBehaviour
             if (items_Instantiated.Count > 0)
             {
 
-                StartCoroutine(DestroyInstanceOnTime(items_Instantiated));
+                // An inactive object starts no coroutine, so from OnDisable they are destroyed at once.
+                if (!gameObject.activeInHierarchy)
+                {
+                    foreach (GameObject item in items_Instantiated)
+                    {
+                        Destroy(item);
+                    }
+                    items_Instantiated.Clear();
+                }
+                else
+                {
+                    StartCoroutine(DestroyInstanceOnTime(items_Instantiated));
+                }
             }
         }
         catch (System.Exception)

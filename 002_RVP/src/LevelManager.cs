@@ -291,8 +291,8 @@ public class LevelManager : MonoBehaviour
         if (speedTrapMode_)
         {
             // The speed is only scored from the second ring onward; passing through the first ring
-            // adds nothing.
-            if(collectedRings > 1)
+            // adds nothing, though running out of time before then still fails the level.
+            if(collectedRings > 1 || leveltime <= 0f)
             {
                 SpeedTrap();
             }

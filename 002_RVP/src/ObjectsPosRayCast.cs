@@ -10,12 +10,13 @@ public class ObjectsPosRayCast : MonoBehaviour
     public void HitRaycast_ ()
     {
    
-        // Drops each child onto the first collider straight below it.
+        // Drops each child onto the first collider straight below it; a child with none below stays.
         for (int i = 0; i < transform.childCount; i++) {
 
-            Physics.Raycast (gameObject.transform.GetChild (i).transform.position, Vector3.down, out hit);
+            if (Physics.Raycast (gameObject.transform.GetChild (i).transform.position, Vector3.down, out hit)) {
 
-            gameObject.transform.GetChild (i).transform.position = hit.point;
+                gameObject.transform.GetChild (i).transform.position = hit.point;
+            }
 
         }
     }

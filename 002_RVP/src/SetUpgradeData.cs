@@ -37,18 +37,16 @@ public class SetUpgradeData : MonoBehaviour
     public void SetUpgradesPartsPosition()
     {
 
-        // Existing arrays are replaced on every call. Each holds childCount - 1 entries, so the
-        // last child of each parent is never stored. A parent with no children gives a size of -1,
-        // and the allocation throws. The left and right panel parents fill leftBumpers and
-        // rightBumpers.
-        upgradeData.leftBumpers = new CarUpgradeData.CustomizablePart[leftPanelsparent.transform.childCount - 1];
-        upgradeData.rightBumpers = new CarUpgradeData.CustomizablePart[rightPanelsparent.transform.childCount - 1];
-        upgradeData.frontBumpers = new CarUpgradeData.CustomizablePart[frontBumpersparent.transform.childCount - 1];
-        upgradeData.rearBumbers = new CarUpgradeData.CustomizablePart[rearBumpersparent.transform.childCount - 1];
+        // Existing arrays are replaced on every call, each with one entry per child. The left and
+        // right panel parents fill leftBumpers and rightBumpers.
+        upgradeData.leftBumpers = new CarUpgradeData.CustomizablePart[leftPanelsparent.transform.childCount];
+        upgradeData.rightBumpers = new CarUpgradeData.CustomizablePart[rightPanelsparent.transform.childCount];
+        upgradeData.frontBumpers = new CarUpgradeData.CustomizablePart[frontBumpersparent.transform.childCount];
+        upgradeData.rearBumbers = new CarUpgradeData.CustomizablePart[rearBumpersparent.transform.childCount];
 
         // leftbump  
 
-        for (int i = 0; i < leftPanelsparent.transform.childCount-1; i++) {
+        for (int i = 0; i < leftPanelsparent.transform.childCount; i++) {
 
 
             Debug.Log ("Left bumber Array length : " + upgradeData.leftBumpers.Length);
@@ -66,7 +64,7 @@ public class SetUpgradeData : MonoBehaviour
           
         // RightBumper 
 
-        for (int i = 0; i < rightPanelsparent.transform.childCount - 1; i++) {
+        for (int i = 0; i < rightPanelsparent.transform.childCount; i++) {
 
 
 
@@ -78,7 +76,7 @@ public class SetUpgradeData : MonoBehaviour
 
         // FrontBumper
 
-        for (int i = 0; i < frontBumpersparent.transform.childCount - 1; i++) {
+        for (int i = 0; i < frontBumpersparent.transform.childCount; i++) {
 
 
             
@@ -90,7 +88,7 @@ public class SetUpgradeData : MonoBehaviour
 
         // RearBumper
 
-        for (int i = 0; i < rearBumpersparent.transform.childCount - 1; i++) {
+        for (int i = 0; i < rearBumpersparent.transform.childCount; i++) {
 
 
            

@@ -204,6 +204,7 @@ namespace UnityEngine
         public static float Clamp01(float value) => Clamp(value, 0, 1);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float Sin(float f) => (float)Math.Sin(f);
+        public static int Max(int a, int b) => Math.Max(a, b);
 
         /// <summary>Lerp that goes the short way round 360 degrees.</summary>
         public static float LerpAngle(float a, float b, float t)

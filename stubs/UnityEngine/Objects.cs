@@ -175,6 +175,10 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Host.Call(this, methodName));
 
+        public void StopAllCoroutines() => Host.StopCoroutines(this);
+
+        public void CancelInvoke(string methodName) => Host.timers.RemoveAll(t => t.owner == this && t.method == methodName);
+
         public void Invoke(string methodName, float time) => Host.timers.Add(new Host.Timer(this, methodName, Time.time + time, -1));
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>

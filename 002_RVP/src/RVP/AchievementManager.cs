@@ -97,6 +97,10 @@ namespace RVP
 
                 }
             }
+            else
+            {
+                return;//At the last tier the slots stay done, so no bonus is given again on every load...
+            }
             // A tier finished without skipping gives 6 gems; if skipping finished it, no gems are
             // given and the flag is cleared.
             if (PlayerPrefs.GetInt("Skip") == 0)//When You Simple Complete The Tier...
@@ -170,6 +174,7 @@ namespace RVP
                 GameObject.Find(objectName_.ToString()).gameObject.GetComponent<AchievementData>().completeImage.gameObject.SetActive(true);
                 GameObject.Find(objectName_.ToString()).gameObject.GetComponent<AchievementData>().skipBtn.gameObject.SetActive(false);
                 IsTierComplete();
+                PlayerPrefs.SetInt("Skip", 0);//A skip that did not finish the tier keeps no hold on its bonus...
                 skipPopUP.SetActive(false);
             }
         }
