@@ -1,14 +1,8 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 
-[Serializable]
 public class FacebookShare : MonoBehaviour
 {
-	public FacebookShare()
-	{
-	}
-
 	/// <summary>
 	/// Shares the store link, so this also sets the Share flag.
 	/// </summary>
@@ -19,28 +13,25 @@ public class FacebookShare : MonoBehaviour
 
 	public virtual void share_Image()
 	{
-		string text = "https://www.facebook.com/sharer/sharer.php?";
-		string text2 = RuntimeServices.op_Addition("u=", "http://classroomclipart.com/images/gallery/Clipart/Animals/Cat_Clipart/cat-kitten-910.jpg");
-		string text3 = RuntimeServices.op_Addition("&caption=", WWW.EscapeURL("Good3"));
-		string text4 = text;
-		text4 = RuntimeServices.op_Addition(text4, Uri.EscapeUriString(RuntimeServices.op_Addition(text2, text3)));
-		Application.OpenURL(text4);
+		string sharer = "https://www.facebook.com/sharer/sharer.php?";
+		string link = "u=http://classroomclipart.com/images/gallery/Clipart/Animals/Cat_Clipart/cat-kitten-910.jpg";
+		string caption = "&caption=" + WWW.EscapeURL("Good3");
+		Application.OpenURL(sharer + Uri.EscapeUriString(link + caption));
 	}
 
 	public virtual void share_Appstore_link()
 	{
-		string text = "https://www.facebook.com/sharer/sharer.php?";
-		string text2 = RuntimeServices.op_Addition("u=", "https://play.google.com/store/apps/details?id=com.example.extremecarstunts");
-		string text3 = RuntimeServices.op_Addition("&caption=", WWW.EscapeURL("Good3"));
-		string text4 = RuntimeServices.op_Addition("&description=", WWW.EscapeURL("Good2"));
-		string text5 = text;
+		string sharer = "https://www.facebook.com/sharer/sharer.php?";
+		string link = "u=https://play.google.com/store/apps/details?id=com.example.extremecarstunts";
+		string caption = "&caption=" + WWW.EscapeURL("Good3");
+		string description = "&description=" + WWW.EscapeURL("Good2");
 		// Uri.EscapeUriString keeps "&", "=", "?" and "/" unescaped, so u, caption and description
 		// stay separate query parameters of the sharer URL.
-		text5 = RuntimeServices.op_Addition(text5, Uri.EscapeUriString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(text2, text3), text4)));
+		string url = sharer + Uri.EscapeUriString(link + caption + description);
 		// The flag is written before the page opens, so it records 1 whether or not the player
 		// finishes posting.
 		PlayerPrefs.SetFloat("Share", 1f);
-		Application.OpenURL(text5);
+		Application.OpenURL(url);
 	}
 
 	public virtual void FacebookLike()
