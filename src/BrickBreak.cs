@@ -28,7 +28,7 @@ public class BrickBreak : MonoBehaviour
     public childTransform[] childsTransforms_;
 
     //cashing the instance for reference
-    BrickBreak BB_;
+    BrickBreak parentBrick_;
     bool isTriggerEnable = true;    // controller bool variable to track trigger enter and avoid multiple instances
 
     private void DisableIsKinematic()
@@ -84,7 +84,7 @@ public class BrickBreak : MonoBehaviour
                 BrickBreak b = breakableRB[i].GetComponent<BrickBreak>();
                 // Each child points back to this parent, so a hit on any brick frees the whole
                 // wall through the parent.
-                b.BB_ = this;
+                b.parentBrick_ = this;
                 // Local poses are saved once at Start so that OnEnable can rebuild the wall when
                 // the pool reuses it.
                 childsTransforms_[i].position_ = breakableRB[i].transform.localPosition;
@@ -124,19 +124,19 @@ public class BrickBreak : MonoBehaviour
         // enabled again.
         if (col_.transform.root.tag == "Car" && isTriggerEnable == true)
         {
-            // Uses the parent's handler, so this only works after InitChilds has set BB_.
-            if (BB_.poolPrefabhandler_)
+            // Uses the parent's handler, so this only works after InitChilds has set parentBrick_.
+            if (parentBrick_.poolPrefabhandler_)
             {
-                BB_.poolPrefabhandler_.crackerCollisionCount_ += 1;                 // counter to check if current area is already used by other objects    
+                parentBrick_.poolPrefabhandler_.crackerCollisionCount_ += 1;        // counter to check if current area is already used by other objects    
                 isTriggerEnable = false;                                            // for being used by this class only
                 // The handler's EnableRigidBody runs from the fourth counted hit onward.
-                if (BB_.poolPrefabhandler_.crackerCollisionCount_ > 3)              // if the pool is very tight then destroy the object 
+                if (parentBrick_.poolPrefabhandler_.crackerCollisionCount_ > 3)     // if the pool is very tight then destroy the object 
                 {
-                    BB_.poolPrefabhandler_.EnableRigidBody();                       // and save the reference position in pooling and create new one on the end of the pool
+                    parentBrick_.poolPrefabhandler_.EnableRigidBody();              // and save the reference position in pooling and create new one on the end of the pool
                 }
             }
 
-            BB_.DisableIsKinematic();                                       // this will enable the children to move in place of its parent. and gets them
+            parentBrick_.DisableIsKinematic();                              // this will enable the children to move in place of its parent. and gets them
         }                                                                   // moving in their respective positions
     }
 
@@ -144,7 +144,7 @@ public class BrickBreak : MonoBehaviour
     {
         if(col_.transform.root.tag == "Car")
         {
-            BB_.DisableIsKinematic();
+            parentBrick_.DisableIsKinematic();
         }
     }
 

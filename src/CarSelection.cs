@@ -309,7 +309,7 @@ public class CarSelection : MonoBehaviour
         startAnim = true;
         smooth = 0;
         // A move begun before this one is called off, so its timer cannot end this one early.
-        CancelInvoke("JustForUpload");
+        CancelInvoke("StopAnim");
         StopAllCoroutines();
         switch (pos)
         {
@@ -321,12 +321,12 @@ public class CarSelection : MonoBehaviour
             case "MainMenu":
                 targetTransform = mainMenuTransform;
                 // The animation stops after 3.5 s.
-                Invoke("JustForUpload", 3.5f);
+                Invoke("StopAnim", 3.5f);
                 mouseOrbit_.GetComponent<MouseOrbit>().ResetPos();
                 break;
         }
     }
-    void JustForUpload()
+    void StopAnim()
     {
         startAnim = false;
     }

@@ -73,9 +73,9 @@ public class CreateInstance : MonoBehaviour
                 {
                     // Takes from the front until empty, so each item is removed from the list
                     // before it is despawned.
-                    GameObject items = items_loaded[0];
-                    items_loaded.Remove(items);
-                    Pooly.Despawn(items.transform);
+                    GameObject item = items_loaded[0];
+                    items_loaded.Remove(item);
+                    Pooly.Despawn(item.transform);
                 }
 
             }

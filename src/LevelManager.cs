@@ -52,7 +52,7 @@ public class LevelManager : MonoBehaviour
     //time attack parameter for few levels
     public bool timeMode;
     public float leveltime;
-    bool ToCtrlUpdate;
+    bool timeUp;
     bool gameover;
 
     public bool mirrorpoints;
@@ -200,7 +200,7 @@ public class LevelManager : MonoBehaviour
     /// </summary>
     void TimerCheck()
     {
-        if (timeMode && !ToCtrlUpdate)
+        if (timeMode && !timeUp)
         {
             // Counts down in real frame time, so at 60 fps each frame removes about 0.0167 from
             // leveltime.
@@ -211,7 +211,7 @@ public class LevelManager : MonoBehaviour
             {
                 // Latches so that IsTaskComplete runs only once after time runs out, instead of
                 // being called again every frame.
-                ToCtrlUpdate = true;  // STOP THE UPDATE RE INTIALIZATION 
+                timeUp = true;  // STOP THE UPDATE RE INTIALIZATION 
                 IsTaskComplete();     // end the level or quit the level to menu on some condiitons
             }
             // Also true once the time has passed zero, so the red colour and the ticking sound

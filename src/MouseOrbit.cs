@@ -53,21 +53,21 @@ public class MouseOrbit : MonoBehaviour
         if (panel.activeSelf)
         {
             distance += Input.GetAxis("Mouse ScrollWheel") * 5;
-            float xSpeed1 = 0;
-            float ySpeed1 = 0;
+            float xDelta = 0;
+            float yDelta = 0;
             // The orbit runs while the button is held after StartRotation, or on its own while a
             // move to a new car is under way.
             if (Input.GetMouseButton(0) && isRotationActive || CamMoveSpeed < 1)
             {
-                xSpeed1 = Input.GetAxis("Mouse X") * xSpeed * 1f;
-                ySpeed1 = Input.GetAxis("Mouse Y") * ySpeed * 1f;
+                xDelta = Input.GetAxis("Mouse X") * xSpeed * 1f;
+                yDelta = Input.GetAxis("Mouse Y") * ySpeed * 1f;
 
                 // The first frame of a drag is zeroed so the axis delta of the press itself does
                 // not make the camera jump.
                 if (!isMouseDown)
                 {
-                    xSpeed1 = 0;
-                    ySpeed1 = 0;
+                    xDelta = 0;
+                    yDelta = 0;
                 }
 
                 isMouseDown = true;
@@ -76,11 +76,11 @@ public class MouseOrbit : MonoBehaviour
                 // mouse does.
                 if(CamMoveSpeed < 1)
                 {
-                    xSpeed1 = xSpeed;
+                    xDelta = xSpeed;
                 }
 
-                y -= ySpeed1;
-                x += xSpeed1;
+                y -= yDelta;
+                x += xDelta;
 
                 // Pitch is held between 5 and 60 degrees; yaw is wrapped back inside ±360.
                 y = ClampAngle(Mathf.Clamp(y, 5f, 60f));

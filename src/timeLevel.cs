@@ -12,7 +12,7 @@ public class timeLevel : MonoBehaviour
     public Text timerText;
     public GameObject timerObject;
     public float levelTime;
-    float tempLevelTime;
+    float startLevelTime;
 
     public bool levelStarted;
 
@@ -42,7 +42,7 @@ public class timeLevel : MonoBehaviour
 
         welcomePopUp.SetActive(true);
         timerText.text = levelTime.ToString("00");
-        tempLevelTime = levelTime;
+        startLevelTime = levelTime;
 
         canvas_.GetComponent<RVP.VehicleMenu>().spawnPoint = playerPosition;
         canvas_.GetComponent<RVP.VehicleMenu>().spawnRot = playerRotation;
@@ -61,7 +61,7 @@ public class timeLevel : MonoBehaviour
 
         levelTime = levelTime - Time.deltaTime;
         // Kept between 0 and the starting time; "00" shows whole numbers, so 9.6 shows as 10.
-        levelTime = Mathf.Clamp(levelTime, 0, tempLevelTime);
+        levelTime = Mathf.Clamp(levelTime, 0, startLevelTime);
         timerText.text = levelTime.ToString("00");
 
         if (!levelStatus)

@@ -123,7 +123,7 @@ namespace RVP
         public void IsTierComplete()//Function to check is TierComplete.
         {
             // Counts slots marked done; all three must be done to finish the tier.
-            int comapre = 0;
+            int completed = 0;
             for (int i = 0; i < 3; i++)//each button is checked 1
             {
                 if (PlayerPrefs.GetInt("Achievement" + i.ToString(), 0) == 1)
@@ -131,10 +131,10 @@ namespace RVP
                     GameObject.Find(i.ToString()).gameObject.GetComponent<AchievementData>().collectBtn.gameObject.SetActive(false);//Disable Collect Button
                     GameObject.Find(i.ToString()).gameObject.GetComponent<AchievementData>().completeImage.gameObject.SetActive(true);
                     GameObject.Find(i.ToString()).gameObject.GetComponent<AchievementData>().skipBtn.gameObject.SetActive(false);//Disable Skip Button
-                    comapre++;
+                    completed++;
                 }
             }
-            if (comapre >= 3)
+            if (completed >= 3)
             {
                 TierComplete();
             }
@@ -185,8 +185,8 @@ namespace RVP
         {
             for (int i = 0; i < 3; i++)
             {
-                Achievement test = AchievementsData((3 * PlayerPrefs.GetInt("TierNo", 0)) + i);//Returns the current Achievement task...
-                if (PlayerPrefs.GetFloat(test.playerPref_, 0) >= test.achievementValue && PlayerPrefs.GetInt("Achievement" + i.ToString()) != 1)//Check if achievement Is completed or not...
+                Achievement achievement = AchievementsData((3 * PlayerPrefs.GetInt("TierNo", 0)) + i);//Returns the current Achievement task...
+                if (PlayerPrefs.GetFloat(achievement.playerPref_, 0) >= achievement.achievementValue && PlayerPrefs.GetInt("Achievement" + i.ToString()) != 1)//Check if achievement Is completed or not...
                 {
                     Status(true);//Hightlight the achievement..
                 }

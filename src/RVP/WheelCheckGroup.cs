@@ -20,13 +20,13 @@ namespace RVP
 		/// </summary>
 		public void Activate()
 		{
-			foreach(Wheel Wheel in wheels)
+			foreach(Wheel wheel in wheels)
 			{
-				Wheel.getContact = true;
+				wheel.getContact = true;
 			}
-			foreach(HoverWheel HoverWheel in hoverWheels)
+			foreach(HoverWheel hoverWheel in hoverWheels)
 			{
-				HoverWheel.getContact = true;
+				hoverWheel.getContact = true;
 			}
 		}
 		
@@ -35,13 +35,13 @@ namespace RVP
 		/// </summary>
 		public void Deactivate()
 		{
-			foreach(Wheel Wheel in wheels)
+			foreach(Wheel wheel in wheels)
 			{
-				Wheel.getContact = false;
+				wheel.getContact = false;
 			}
-			foreach(HoverWheel HoverWheel in hoverWheels)
+			foreach(HoverWheel hoverWheel in hoverWheels)
 			{
-				HoverWheel.getContact = false;
+				hoverWheel.getContact = false;
 			}
 		}
 	}
