@@ -322,7 +322,7 @@ public class CarSelection : MonoBehaviour
                 targetTransform = mainMenuTransform;
                 // The animation stops after 3.5 s.
                 Invoke("StopAnim", 3.5f);
-                mouseOrbit_.GetComponent<MouseOrbit>().ResetPos();
+                mouseOrbit_.ResetPos();
                 break;
         }
     }
@@ -334,7 +334,7 @@ public class CarSelection : MonoBehaviour
     {
         yield return new WaitForSeconds(1.5f);
         mouseOrbit_.enabled = true;
-        mouseOrbit_.GetComponent<MouseOrbit>().ResetPos();
+        mouseOrbit_.ResetPos();
         startAnim = false;
     }
     public void VideoAds_OnClick()

@@ -38,15 +38,13 @@ public class CreateInstance : MonoBehaviour
             }
         }
 
-        int num = itemNumner;
-
         if(itemsList != null)
         {
 
             // itemsList[itemNumner] must exist; only the array is null-checked.
-            for (int i2 = 0; i2 < itemsList[num].itemList.Count; i2++)
+            for (int i2 = 0; i2 < itemsList[itemNumner].itemList.Count; i2++)
             {
-                Transform target = Pooly.Spawn(itemsList[num].itemList[i2].objectName, itemsList[num].itemList[i2].pos, itemsList[num].itemList[i2].rot, itemsList[num].itemList[i2].scale_);
+                Transform target = Pooly.Spawn(itemsList[itemNumner].itemList[i2].objectName, itemsList[itemNumner].itemList[i2].pos, itemsList[itemNumner].itemList[i2].rot, itemsList[itemNumner].itemList[i2].scale_);
 
                 if (setParent)
                 {

@@ -66,7 +66,7 @@ public class CreateLevel_ : MonoBehaviour {
 
         for (int i = 0; i < this.transform.childCount; i++) {
 
-            GameObject g = (GameObject) Instantiate (obj_);
+            GameObject g = Instantiate (obj_);
             g.transform.parent = this.transform.GetChild (i);
             g.transform.localPosition = new Vector3 (0, 0, 0);
 

@@ -157,7 +157,7 @@ public class LevelManager : MonoBehaviour
         if (timeMode)
         {
             CanvasManager_.instance.levelTimer.SetActive(true);
-            Timertext = CanvasManager_.instance.timerText.GetComponent<Text>();
+            Timertext = CanvasManager_.instance.timerText;
         }
         else
         {
@@ -303,8 +303,8 @@ public class LevelManager : MonoBehaviour
         {
             // Shows one less than the counters on both sides, so the UI reads 0 of N-1 when the
             // first ring has been passed.
-            destroyedObj.text = "" + (collectedRings - 1).ToString("00");
-            TargetToDestroy.text = "" + (destructionAmout - 1).ToString("00");
+            destroyedObj.text = (collectedRings - 1).ToString("00");
+            TargetToDestroy.text = (destructionAmout - 1).ToString("00");
             Destruction();
             return;
         }
@@ -388,7 +388,7 @@ public class LevelManager : MonoBehaviour
             // 44.7 points.
             Debug.Log("trap : " + vehicleParent_.velMag * 2.23694f);    // calculate speed with the specified calculation and add it to the score
             SpeedTrap_Score = SpeedTrap_Score + (vehicleParent_.velMag * 2.23694f);
-            speedtrap_score.text = "" + SpeedTrap_Score.ToString("0");
+            speedtrap_score.text = SpeedTrap_Score.ToString("0");
         }
         else if (ringPosition.Length == collectedRings && leveltime > 0f)                   // if the time is not up and we have taken all rings
         {
@@ -497,10 +497,7 @@ public class LevelManager : MonoBehaviour
     //IS USE IF WE NEED TO MIRROR THE RING POSITIONS AND THEIR ORDER BETWEEN THEM
     public void IsMirrorPoints()
     {
-        Vector3[] ringPosition_normalDir = new Vector3[ringPosition.Length];    
-        // This copies the reference, not the contents, so the new array above is dropped and the
-        // loop reads the original positions.
-        ringPosition_normalDir = ringPosition;                                  // STORE RING POSITION NORMALLY WITHOUT FUNCTION CALL
+        Vector3[] ringPosition_normalDir = ringPosition;                        // STORE RING POSITION NORMALLY WITHOUT FUNCTION CALL
 
         Vector3[] ringPosition_newDir = new Vector3[ringPosition.Length];       // STORE NEW RING POSITION WHILE REVERSING DIRECTIONS
         if (mirrorpoints)

@@ -59,8 +59,8 @@ public class MouseOrbit : MonoBehaviour
             // move to a new car is under way.
             if (Input.GetMouseButton(0) && isRotationActive || CamMoveSpeed < 1)
             {
-                xDelta = Input.GetAxis("Mouse X") * xSpeed * 1f;
-                yDelta = Input.GetAxis("Mouse Y") * ySpeed * 1f;
+                xDelta = Input.GetAxis("Mouse X") * xSpeed;
+                yDelta = Input.GetAxis("Mouse Y") * ySpeed;
 
                 // The first frame of a drag is zeroed so the axis delta of the press itself does
                 // not make the camera jump.

@@ -58,7 +58,6 @@ public class SetUpgradeData : MonoBehaviour
             // and index i follows sibling order.
             upgradeData.leftBumpers [i].position = leftPanelsparent.transform.GetChild (i).transform.localPosition;
             upgradeData.leftBumpers [i].rotation = leftPanelsparent.transform.GetChild (i).transform.localRotation;
-            upgradeData.leftBumpers [i].position = leftPanelsparent.transform.GetChild (i).transform.localPosition;
 
         }
           
@@ -70,7 +69,6 @@ public class SetUpgradeData : MonoBehaviour
 
                 upgradeData.rightBumpers [i].position = rightPanelsparent.transform.GetChild (i).transform.localPosition;
                 upgradeData.rightBumpers [i].rotation = rightPanelsparent.transform.GetChild (i).transform.localRotation;
-                upgradeData.rightBumpers [i].position = rightPanelsparent.transform.GetChild (i).transform.localPosition;
 
         }
 
@@ -82,7 +80,6 @@ public class SetUpgradeData : MonoBehaviour
             
             upgradeData.frontBumpers [i].position = frontBumpersparent.transform.GetChild (i).transform.localPosition;
             upgradeData.frontBumpers [i].rotation = frontBumpersparent.transform.GetChild (i).transform.localRotation;
-            upgradeData.frontBumpers [i].position = frontBumpersparent.transform.GetChild (i).transform.localPosition;
 
         }
 
@@ -94,7 +91,6 @@ public class SetUpgradeData : MonoBehaviour
            
             upgradeData.rearBumbers [i].position = rearBumpersparent.transform.GetChild (i).transform.localPosition;
             upgradeData.rearBumbers [i].rotation = rearBumpersparent.transform.GetChild (i).transform.localRotation;
-            upgradeData.rearBumbers [i].position = rearBumpersparent.transform.GetChild (i).transform.localPosition;
 
         }
     }

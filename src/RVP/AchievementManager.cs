@@ -200,9 +200,7 @@ namespace RVP
             {
                 // Doubles the current scale each time, so two pending slots make it four times
                 // bigger.
-                Vector3 tempScale = achievementStatus.gameObject.transform.localScale;
-                tempScale = tempScale * 2;
-                achievementStatus.gameObject.transform.localScale = tempScale;
+                achievementStatus.gameObject.transform.localScale = achievementStatus.gameObject.transform.localScale * 2;
                 Debug.Log("Function called");
             }
         }

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace RVP
 {
 	/// <summary>
-	/// Plain contact record; the empty constructor leaves every field at its default value.
+	/// Plain contact record.
 	/// </summary>
 	public class HoverContact
 	{
@@ -13,9 +13,5 @@ namespace RVP
 		public Vector3 normal;
 		public Vector3 relativeVelocity;
 		public float distance;
-
-		public HoverContact ()
-		{
-		}
 	}
 }

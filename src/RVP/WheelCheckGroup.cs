@@ -1,7 +1,5 @@
 using UnityEngine;
-using System.Runtime.CompilerServices;
 using System;
-using UnityEngine.Events;
 
 namespace RVP
 {
@@ -10,9 +8,6 @@ namespace RVP
 	{				// This class handles procesing the ground check for all the wheels
 		public Wheel[] wheels;		// A list of (wheel-centric) Wheel instances
 		public HoverWheel[] hoverWheels;		// A list of (hover wheel-centric) Wheel instances
-		
-		public WheelCheckGroup()
-		{}
 		
 		/// <summary>
 		/// Sets getContact on every wheel of both kinds. Both arrays must be assigned, though
