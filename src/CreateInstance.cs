@@ -42,9 +42,9 @@ public class CreateInstance : MonoBehaviour
         {
 
             // itemsList[itemNumner] must exist; only the array is null-checked.
-            for (int i2 = 0; i2 < itemsList[itemNumner].itemList.Count; i2++)
+            for (int j = 0; j < itemsList[itemNumner].itemList.Count; j++)
             {
-                Transform target = Pooly.Spawn(itemsList[itemNumner].itemList[i2].objectName, itemsList[itemNumner].itemList[i2].pos, itemsList[itemNumner].itemList[i2].rot, itemsList[itemNumner].itemList[i2].scale_);
+                Transform target = Pooly.Spawn(itemsList[itemNumner].itemList[j].objectName, itemsList[itemNumner].itemList[j].pos, itemsList[itemNumner].itemList[j].rot, itemsList[itemNumner].itemList[j].scale_);
 
                 if (setParent)
                 {
